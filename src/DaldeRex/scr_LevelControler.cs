@@ -12,6 +12,7 @@ public class scr_LevelControler : MonoBehaviour
 	public AudioSource levelCompleteSound;
 	public scr_ColorSetter.colorNumber color;
 	public GameObject completed;
+	public GameObject ratingTable;
 		
 	void Start () 
 	{
@@ -180,6 +181,7 @@ public class scr_LevelControler : MonoBehaviour
 		}
 		completed = Instantiate(completed, new Vector3 (0, 0, -11), Quaternion.identity) as GameObject;
 		completed.GetComponent<scr_ColorSetter>().setColor((int)color);
+		Instantiate(ratingTable);
 		GameObject.Find ("obj_LevelNumber").GetComponent<scr_LevelNumber>().show();
 		foreach(Transform child in completed.transform)
 			//go through the game object

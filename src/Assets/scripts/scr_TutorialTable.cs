@@ -28,6 +28,7 @@ public class scr_TutorialTable : MonoBehaviour {
 		arrow.SetActive (false);
 		cross.SetActive (false);
 		ok.SetActive (false);
+		startCor ();
 
 	}
 	

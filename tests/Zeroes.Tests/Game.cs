@@ -1,0 +1,30 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/** A fresh start of the game for a test, with the example's scenes, driven as a player would. */
+public static class Game
+{
+	public static Player Start(string scene = "menu", bool touch = false)
+	{
+		Engine.Reset();
+		Engine.Output = null;
+		StaticVariables.showForegrond = false;
+		StaticVariables.touchInputEnabled = true;
+		LevelRestartsCounter.restartsToZero();
+		typeof(scr_ScalableTime).GetField("totalTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+		typeof(scr_AppStartsCounter).GetField("wasStarted", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Player player = new Player(touch);
+		Player.Boot(scene);
+		return player;
+	}
+
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+
+	public static bool Logged(string start) { return Engine.Log.Any(line => line.StartsWith(start)); }
+
+	public static int State(string level) { return new scr_SaveLoadLevels().getPlatformSaveSystem().getState(level); }
+}
