@@ -12,6 +12,7 @@ public class Player
 {
 	public const float CommandSeconds = 1;
 	const int DragSteps = 10;
+	const float Visible = 0.5f / 255;
 	readonly bool touch;
 
 	public Player(bool touch)
@@ -121,15 +122,16 @@ public class Player
 		foreach (GameObject o in Engine.Objects)
 		{
 			Vector3 at = o.transform.position;
-			if (Math.Abs(at.x - camera.transform.position.x) > halfWidth + 1 || Math.Abs(at.y - camera.transform.position.y) > halfHeight + 1)
+			if (Math.Abs(at.x - camera.transform.position.x) > halfWidth + 1 || Math.Abs(at.y - camera.transform.position.y) > halfHeight + 1
+				|| o.transform.lossyScale.x == 0 || o.transform.lossyScale.y == 0)
 				continue;
 			SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
 			TextMesh text = o.GetComponent<TextMesh>();
 			MeshRenderer mesh = o.GetComponent<MeshRenderer>();
 			string place = o.name + " (" + at.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + at.y.ToString("0.#", CultureInfo.InvariantCulture) + ")";
-			if (sprite != null && sprite.enabled && (sprite.color * sprite.material.color).a > 0)
+			if (sprite != null && sprite.enabled && (sprite.color * sprite.material.color).a >= Visible)
 				shown.Append(place + " " + sprite.sprite.name + " " + hex(sprite.color * sprite.material.color) + "\n");
-			else if (text != null && text.text != "" && (text.color * mesh.material.color).a > 0 && mesh.enabled)
+			else if (text != null && text.text != "" && (text.color * mesh.material.color).a >= Visible && mesh.enabled)
 				shown.Append(place + " \"" + text.text + "\" " + hex(text.color * mesh.material.color) + "\n");
 		}
 		return shown.ToString();

@@ -19,15 +19,27 @@ public static class Scenes
 		Resources.Register("Fonts/fnt_Fabada", new Font("fnt_Fabada"));
 		Engine.RegisterScene("menu", Menu);
 		Engine.RegisterScene("levelSelect", LevelSelect);
-		Engine.RegisterScene("sc_W1Lvl01", () =>
-		{
-			Level(new[] { -10f, 0, 1, 0, 0, 2, 10, 0, 1 }, Operator(Operations.Subtract, 1, -12, -11, 2), Operator(Operations.Subtract, 1, 12, -11, 2));
-			Tutorial();
-		});
-		Engine.RegisterScene("sc_W1Lvl02", () => Level(new[] { -5f, 0, -4, 5, 0, 2 },
-			Operator(Operations.Divide, 2, -16, -11, 1), Operator(Operations.Multiply, -1, -6, -11, 1), Operator(Operations.Add, 2, 10, -11, 2)));
-		Engine.RegisterScene("sc_W1Lvl03", () => Level(new[] { -5f, 0, 2, 5, 0, 16 },
-			Operator(Operations.Power, 2, -16, -11, 1), Operator(Operations.Root, 2, -6, -11, 1), Operator(Operations.Modulo, 4, 10, -11, 2)));
+		Engine.RegisterScene("sc_W1Lvl01", W1Lvl01);
+		Engine.RegisterScene("sc_W1Lvl02", W1Lvl02);
+		Engine.RegisterScene("sc_W1Lvl03", W1Lvl03);
+	}
+
+	public static void W1Lvl01()
+	{
+		Level(new[] { -10f, 0, 1, 0, 0, 2, 10, 0, 1 }, Operator(Operations.Subtract, 1, -12, -11, 2), Operator(Operations.Subtract, 1, 12, -11, 2));
+		Tutorial();
+	}
+
+	public static void W1Lvl02()
+	{
+		Level(new[] { -5f, 0, -8, 5, 0, 2 },
+			Operator(Operations.Divide, 4, -16, -11, 1), Operator(Operations.Multiply, -1, -6, -11, 1), Operator(Operations.Add, 2, 10, -11, 2));
+	}
+
+	public static void W1Lvl03()
+	{
+		Level(new[] { -5f, 0, 2, 5, 0, 16 },
+			Operator(Operations.Power, 2, -16, -11, 1), Operator(Operations.Root, 2, -6, -11, 1), Operator(Operations.Modulo, 4, 10, -11, 2));
 	}
 
 	/** One object, placed locally to its parent. */

@@ -8,6 +8,7 @@ using Xunit;
 /** A fresh start of the game for a test, with the example's scenes, driven as a player would. */
 public static class Game
 {
+	/** Starts the game in a scene and lets it settle (the dots of a level grow in over two seconds). */
 	public static Player Start(string scene = "menu", bool touch = false)
 	{
 		Engine.Reset();
@@ -19,6 +20,7 @@ public static class Game
 		typeof(scr_AppStartsCounter).GetField("wasStarted", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Player player = new Player(touch);
 		Player.Boot(scene);
+		Engine.RunSeconds(2);
 		return player;
 	}
 
