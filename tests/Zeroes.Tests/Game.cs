@@ -24,6 +24,14 @@ public static class Game
 		return player;
 	}
 
+	/** Solves sc_W1Lvl02: ÷4 on the left dot, ×(-1) on the right one, +2 on both. */
+	public static void SolveLevelTwo(Player player)
+	{
+		player.Drag("obj_Operator1", new Vector2(-5, 0));
+		player.Drag("obj_Operator2", new Vector2(5, 0));
+		player.Drag("obj_Operator3", new Vector2(0, 0));
+	}
+
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 
 	public static bool Logged(string start) { return Engine.Log.Any(line => line.StartsWith(start)); }

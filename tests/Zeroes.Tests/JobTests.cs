@@ -5,15 +5,7 @@ using Xunit;
 /** One test for each job the game offers, played through the example's scenes. */
 public class JobTests
 {
-	static readonly Vector2 dotA = new Vector2(-5, 0), dotB = new Vector2(5, 0), bothDots = new Vector2(0, 0);
-
-	/** Solves sc_W1Lvl02: ÷4 on the left dot, ×(-1) on the right one, +2 on both. */
-	static void solveLevelTwo(Player player)
-	{
-		player.Drag("obj_Operator1", dotA);
-		player.Drag("obj_Operator2", dotB);
-		player.Drag("obj_Operator3", bothDots);
-	}
+	static readonly Vector2 dotA = new Vector2(-5, 0);
 
 	static float alpha(string name) { return GameObject.Find(name).GetComponent<TextMesh>().color.a; }
 
@@ -92,7 +84,7 @@ public class JobTests
 	{
 		Player player = Game.Start("sc_W1Lvl02");
 
-		solveLevelTwo(player);
+		Game.SolveLevelTwo(player);
 
 		Assert.Equal("0", Game.Text("obj_Dot1Text"));
 		Assert.NotNull(GameObject.Find("obj_LevelCompletedTable(Clone)"));
@@ -127,7 +119,7 @@ public class JobTests
 	public void NextLevelLeavesTheCompletedLevelForTheNextOne()
 	{
 		Player player = Game.Start("sc_W1Lvl02");
-		solveLevelTwo(player);
+		Game.SolveLevelTwo(player);
 
 		player.Click("obj_NextLevel");
 		Engine.RunSeconds(1);
@@ -186,7 +178,7 @@ public class JobTests
 	public void RatingYesThenYesOpensTheStoreThanksAndReportsOnLeaving()
 	{
 		Player player = Game.Start("sc_W1Lvl02");
-		solveLevelTwo(player);
+		Game.SolveLevelTwo(player);
 
 		player.Click("obj_Yes");
 		Assert.NotNull(GameObject.Find("obj_RateQuestion"));
@@ -279,12 +271,12 @@ public class JobTests
 	public void AnalyticsReportAReplayOfAFinishedLevelWithItsTime()
 	{
 		Player player = Game.Start("sc_W1Lvl02");
-		solveLevelTwo(player);
+		Game.SolveLevelTwo(player);
 		player.Click("obj_Replay");
 		Engine.RunSeconds(2);
 		Engine.Log.Clear();
 
-		solveLevelTwo(player);
+		Game.SolveLevelTwo(player);
 		player.Click("obj_Replay");
 
 		string complete = Engine.Log.First(l => l.StartsWith("Analytics: Level Complete: sc_W1Lvl02"));

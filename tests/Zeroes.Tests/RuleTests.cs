@@ -121,9 +121,7 @@ public class ProgressRuleTests
 		{
 			Engine.LoadScene(level);
 			Engine.RunSeconds(2);
-			player.Drag("obj_Operator1", new Vector2(-5, 0));
-			player.Drag("obj_Operator2", new Vector2(5, 0));
-			player.Drag("obj_Operator3", new Vector2(0, 0));
+			Game.SolveLevelTwo(player);
 			player.Click("obj_NextLevel");
 			Engine.RunSeconds(1);
 		}
@@ -181,9 +179,7 @@ public class ProgressRuleTests
 	public void RatingNoThenYesAsksForFeedbackAndYesThenNoClosesTheTable()
 	{
 		Player player = Game.Start("sc_W1Lvl02");
-		player.Drag("obj_Operator1", new Vector2(-5, 0));
-		player.Drag("obj_Operator2", new Vector2(5, 0));
-		player.Drag("obj_Operator3", new Vector2(0, 0));
+		Game.SolveLevelTwo(player);
 		player.Click("obj_No");
 		Assert.NotNull(GameObject.Find("obj_FeedbackQuestion"));
 		player.Click("obj_Yes");
@@ -193,9 +189,7 @@ public class ProgressRuleTests
 
 		player.Click("obj_Replay");
 		Engine.RunSeconds(2);
-		player.Drag("obj_Operator1", new Vector2(-5, 0));
-		player.Drag("obj_Operator2", new Vector2(5, 0));
-		player.Drag("obj_Operator3", new Vector2(0, 0));
+		Game.SolveLevelTwo(player);
 		player.Click("obj_Yes");
 		player.Click("obj_No");
 		Assert.True(Game.Logged("Analytics: Rating table {Action=Enjoyed, no rating"));
