@@ -41,15 +41,20 @@ namespace UnityEngine
 		/** Loads a scene at once, as the player does with the first scene. */
 		public static void LoadScene(string name)
 		{
+			clearScene();
+			string sceneName = scenes.Keys.First(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase));
+			Application.loadedLevelName = sceneName;
+			scenes[sceneName]();
+			Print("Scene loaded: " + sceneName);
+		}
+
+		static void clearScene()
+		{
 			foreach (GameObject o in objects)
 				o.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();
 			toDestroy.Clear();
-			string sceneName = scenes.Keys.First(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase));
-			Application.loadedLevelName = sceneName;
-			scenes[sceneName]();
-			Print("Scene loaded: " + sceneName);
 		}
 
 		internal static AsyncOperation RequestLoad(string name)
@@ -75,11 +80,7 @@ namespace UnityEngine
 		/** Forgets every object, scene, line, setting and input: a fresh start of the player. */
 		public static void Reset()
 		{
-			foreach (GameObject o in objects)
-				o.destroyed = true;
-			objects.Clear();
-			coroutines.Clear();
-			toDestroy.Clear();
+			clearScene();
 			scenes.Clear();
 			Log.Clear();
 			pendingScene = null;
@@ -138,10 +139,20 @@ namespace UnityEngine
 			}
 			foreach (Coroutine c in coroutines.ToList())
 			{
-				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy)
+				if (c.owner.gameObject.destroyed || !c.owner.gameObject.activeInHierarchy)
 					c.stop();
 				else if (c.ready)
-					c.step();
+				{
+					try
+					{
+						c.step();
+					}
+					catch (Exception e)
+					{
+						c.stop();
+						Print("Exception in a coroutine of " + c.owner.GetType().Name + " on " + c.owner.name + ": " + e);
+					}
+				}
 			}
 			Input.EndFrame();
 			foreach (GameObject o in toDestroy.ToList())
@@ -150,7 +161,7 @@ namespace UnityEngine
 				{
 					t.gameObject.destroyed = true;
 					objects.Remove(t.gameObject);
-					coroutines.RemoveAll(c => c.owner.gameObject == t.gameObject);
+					coroutines.RemoveAll(c => ReferenceEquals(c.owner.gameObject, t.gameObject));
 				}
 				if (o.transform.parent != null)
 					o.transform.parent = null;
@@ -158,7 +169,7 @@ namespace UnityEngine
 			toDestroy.Clear();
 		}
 
-		static bool canRun(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed; }
+		static bool canRun(MonoBehaviour b) { return b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed; }
 
 		static void call(MonoBehaviour b, int message)
 		{
