@@ -15,6 +15,7 @@ public class JobTests
 		Player player = Game.Start();
 		Assert.Equal(1, PlayerPrefs.GetInt("numberOfStarts"));
 		Assert.NotEqual("", PlayerPrefs.GetString("FirstStartTime"));
+		Assert.NotEqual(8f, GameObject.Find("obj_MainName").transform.position.y);
 
 		player.Click("obj_Play");
 		Engine.RunSeconds(1);
@@ -38,6 +39,8 @@ public class JobTests
 		Engine.LoadScene("menu");
 		Engine.Frame();
 		Assert.Equal(-sectionWidth, GameObject.Find("SwipeControler").transform.position.x, 3);
+		Engine.RunSeconds(16);
+		Assert.NotEqual(-sectionWidth, GameObject.Find("SwipeControler").transform.position.x, 1);
 	}
 
 	[Fact]
@@ -47,6 +50,8 @@ public class JobTests
 		scr_SaveLoadLevelsInterface save = new scr_SaveLoadLevels().getPlatformSaveSystem();
 		save.addNewState("sc_W1Lvl01", 2);
 		save.addNewState("sc_W1Lvl02", 1);
+		save.addCompletedShowed("sc_W1Lvl01");
+		save.addUnlockedShowed("sc_W1Lvl02");
 		save.Save();
 		Engine.LoadScene("levelSelect");
 		Engine.RunSeconds(1);
@@ -58,6 +63,8 @@ public class JobTests
 		Assert.True(unlocked.GetComponent<SpriteRenderer>().enabled && !unlocked.check.GetComponent<SpriteRenderer>().enabled && unlocked.locked.activeSelf);
 		Assert.False(GameObject.Find("obj_W1Lvl03").GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal(1, Game.State("sc_W2Lvl01"));
+		Assert.True(Game.Logged("Sound: obj_W1Lvl01#3 plays in 1.8 s") && Game.Logged("Sound: obj_W1Lvl02#4 plays in 1.4 s"));
+		Assert.Equal(-1, new scr_SaveLoadLevels().getPlatformSaveSystem().indexOfCompletedShowed("sc_W1Lvl01"));
 		Assert.False(GameObject.Find("obj_W2Lvl01").GetComponent<BoxCollider2D>().enabled);
 
 		player.Click("obj_W1Lvl03");
@@ -87,8 +94,10 @@ public class JobTests
 		Game.SolveLevelTwo(player);
 
 		Assert.Equal("0", Game.Text("obj_Dot1Text"));
-		Assert.NotNull(GameObject.Find("obj_LevelCompletedTable(Clone)"));
+		Assert.Equal((int)scr_ColorSetter.colorNumber.BLUEBACKGROUND, GameObject.Find("obj_LevelCompletedTable(Clone)").GetComponent<scr_ColorSetter>().getColor());
 		Assert.True(Game.Logged("Sound: obj_LevelControler plays"));
+		Assert.Equal(1, alpha("obj_LevelNumber"), 2);
+		Assert.False(GameObject.Find("obj_Pause").GetComponent<scr_PauseButton>().isClickable);
 		Assert.Equal(2, Game.State("sc_W1Lvl02"));
 		Assert.Equal(1, Game.State("sc_W1Lvl03"));
 		float time = Camera.main.GetComponent<scr_ScalableTime>().getTotalTimeFromLevelStart();
