@@ -18,7 +18,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject copy = Engine.Clone(original as GameObject ?? ((Component)(Object)original).gameObject);
+			GameObject copy = Engine.Clone(gameObjectOf(original));
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
@@ -26,9 +26,11 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			Transform transform = (original as GameObject ?? ((Component)(Object)original).gameObject).transform;
+			Transform transform = gameObjectOf(original).transform;
 			return Instantiate(original, transform.position, transform.rotation);
 		}
+
+		static GameObject gameObjectOf(Object original) { return original as GameObject ?? ((Component)original).gameObject; }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
