@@ -29,7 +29,6 @@ public static class Program
 				Console.WriteLine(e.Message);
 				goOn = true;
 			}
-			PlayerPrefs.SaveFile(prefs);
 			if (!goOn)
 				break;
 		}

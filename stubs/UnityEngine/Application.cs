@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
 	public static class Application
 	{

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: audio without sound. Sources and the mixer print what they are asked.
-using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -47,16 +45,12 @@ namespace UnityEngine.Audio
 {
 	public class AudioMixer : Object
 	{
-		readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 		public AudioMixer(string name) { this.name = name; }
 
 		public bool SetFloat(string name, float value)
 		{
-			parameters[name] = value;
 			Engine.Print("Mixer: " + this.name + "." + name + " = " + value);
 			return true;
 		}
-
-		public bool GetFloat(string name, out float value) { return parameters.TryGetValue(name, out value); }
 	}
 }

@@ -139,9 +139,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine c in coroutines.ToList())
 			{
-				if (c.owner.gameObject.destroyed || !c.owner.gameObject.activeInHierarchy)
-					c.stop();
-				else if (c.ready)
+				if (c.ready)
 				{
 					try
 					{

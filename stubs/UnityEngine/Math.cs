@@ -11,13 +11,8 @@ namespace UnityEngine
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude * (a - b).magnitude < 9.99999944E-11f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override bool Equals(object other) { return other is Vector2 v && this == v; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ")"; }
 	}
 
 	public struct Vector3
@@ -61,10 +56,6 @@ namespace UnityEngine
 		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
 		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-		public override string ToString()
-		{
-			return "RGBA(" + r.ToString("0.###") + ", " + g.ToString("0.###") + ", " + b.ToString("0.###") + ", " + a.ToString("0.###") + ")";
-		}
 	}
 
 	public struct Color32
@@ -75,8 +66,8 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 size;
+		public Bounds(Vector3 size) { this.size = size; }
 		public Vector3 extents { get { return size * 0.5f; } }
 	}
 

@@ -16,21 +16,15 @@ namespace UnityEngine
 
 		public int GetInstanceID() { return id; }
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Engine.Clone(gameObjectOf(original));
+			GameObject copy = Engine.Clone(original);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+			return copy;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform transform = gameObjectOf(original).transform;
-			return Instantiate(original, transform.position, transform.rotation);
-		}
-
-		static GameObject gameObjectOf(Object original) { return original as GameObject ?? ((Component)original).gameObject; }
+		public static GameObject Instantiate(GameObject original) { return Instantiate(original, original.transform.position, original.transform.rotation); }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
@@ -65,7 +59,7 @@ namespace UnityEngine
 		{
 			active = value;
 			if (!value)
-				Engine.coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy);
+				Engine.coroutines.FindAll(c => !c.owner.gameObject.activeInHierarchy).ForEach(c => c.stop());
 		}
 
 		Component attach(Component component)
@@ -78,7 +72,6 @@ namespace UnityEngine
 		public Component AddComponent(Type type) { return attach((Component)Activator.CreateInstance(type)); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		public T GetComponentInParent<T>()
@@ -92,11 +85,10 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		static IEnumerable<GameObject> live() { return Engine.objects.Where(o => o.activeInHierarchy).ToList(); }
-		public static GameObject Find(string name) { return live().FirstOrDefault(o => o.name == name); }
-		public static GameObject FindWithTag(string tag) { return live().FirstOrDefault(o => o.tag == tag); }
+		public static GameObject Find(string name) { return Engine.Objects.FirstOrDefault(o => o.name == name); }
+		public static GameObject FindWithTag(string tag) { return Engine.Objects.FirstOrDefault(o => o.tag == tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return live().Where(o => o.tag == tag).ToArray(); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Objects.Where(o => o.tag == tag).ToArray(); }
 	}
 
 	public class Component : Object

@@ -8,9 +8,9 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 	}
 
-	public class Collider2D : Behaviour
+	public abstract class Collider2D : Behaviour
 	{
-		public virtual bool OverlapPoint(Vector2 point) { return false; }
+		public abstract bool OverlapPoint(Vector2 point);
 	}
 
 	public class BoxCollider2D : Collider2D

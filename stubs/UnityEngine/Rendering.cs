@@ -23,7 +23,7 @@ namespace UnityEngine
 		public Sprite(string name, float width, float height)
 		{
 			this.name = name;
-			bounds = new Bounds(Vector3.zero, new Vector3(width, height, 0));
+			bounds = new Bounds(new Vector3(width, height, 0));
 		}
 	}
 
@@ -32,7 +32,7 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; } = new Material();
 		public string sortingLayerName { get; set; } = "Default";
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		public virtual Bounds bounds { get { return new Bounds(Vector3.zero); } }
 	}
 
 	public class SpriteRenderer : Renderer
@@ -41,7 +41,7 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 		public override Bounds bounds
 		{
-			get { return new Bounds(transform.position, sprite == null ? Vector3.zero : Vector3.Scale(sprite.bounds.size, transform.lossyScale)); }
+			get { return new Bounds(sprite == null ? Vector3.zero : Vector3.Scale(sprite.bounds.size, transform.lossyScale)); }
 		}
 	}
 

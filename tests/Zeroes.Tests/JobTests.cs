@@ -13,7 +13,6 @@ public class JobTests
 	public void MenuCountsTheStartAndPlayGoesToTheFirstLevelWhileItIsLocked()
 	{
 		Player player = Game.Start();
-		Assert.Equal(1, PlayerPrefs.GetInt("numberOfStarts"));
 		Assert.NotEqual("", PlayerPrefs.GetString("FirstStartTime"));
 		Assert.NotEqual(8f, GameObject.Find("obj_MainName").transform.position.y);
 
@@ -23,6 +22,9 @@ public class JobTests
 		Assert.Equal("sc_W1Lvl01", Application.loadedLevelName);
 		Assert.True(Game.Logged("Analytics: Music on"));
 		Assert.Equal((int)scr_ColorSetter.colorNumber.REDBACKGROUND, PlayerPrefs.GetInt("ForegroundColor"));
+		Engine.LoadScene("menu");
+		Engine.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("numberOfStarts"));
 	}
 
 	[Fact]
@@ -114,6 +116,9 @@ public class JobTests
 		player.Click("obj_Pause");
 		Assert.NotNull(GameObject.Find("obj_PauseTable(Clone)"));
 		Assert.True(Game.Logged("Mixer: mix_Game.lowPass = 10000"));
+		float time = Camera.main.GetComponent<scr_ScalableTime>().getTotalTimeFromLevelStart();
+		Engine.RunSeconds(1);
+		Assert.Equal(time, Camera.main.GetComponent<scr_ScalableTime>().getTotalTimeFromLevelStart());
 		player.Drag("obj_Operator1", dotA);
 		Assert.Equal("-8", Game.Text("obj_Dot1Text"));
 
@@ -222,6 +227,7 @@ public class JobTests
 		Assert.Null(GameObject.Find("obj_Hand"));
 		Assert.Null(GameObject.Find("obj_TutorialControler"));
 		Assert.True(GameObject.Find("obj_TutorialTable").GetComponent<Renderer>().material.color.a < 0.5f);
+		Assert.Equal(new[] { 2, 1, 1, 1, 0 }, new[] { 1, 2, 3, 4, 5 }.Select(n => Game.State("sc_W1Lvl0" + n)));
 	}
 
 	[Fact]

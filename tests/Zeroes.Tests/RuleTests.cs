@@ -102,16 +102,6 @@ public class PuzzleRuleTests
 public class ProgressRuleTests
 {
 	[Fact]
-	public void CompletingUnlocksTheNextLevelStillLocked()
-	{
-		Player player = Game.Start("sc_W1Lvl01");
-		player.Drag("obj_Operator1", new Vector2(-5, 0));
-		player.Drag("obj_Operator2", new Vector2(5, 0));
-
-		Assert.Equal(new[] { 2, 1, 1, 1, 0 }, new[] { 1, 2, 3, 4, 5 }.Select(n => Game.State("sc_W1Lvl0" + n)));
-	}
-
-	[Fact]
 	public void NextLevelGoesToTheNextWorldAfterTwentyAndToLevelSelectAfterWorldFive()
 	{
 		Player player = Game.Start();
