@@ -93,7 +93,7 @@ public static class Scenes
 	}
 
 	/** A setting button (scr_MusicButton or scr_SettingsButton) with its on and off sprites. */
-	static void Setting<T>(string name, string settingName, float x) where T : Button
+	static GameObject Setting<T>(string name, string settingName, float x) where T : Button
 	{
 		dynamic button = Button<T>(name, x, -10, 0, null, 4, 4);
 		button.SettingName = settingName;
@@ -101,6 +101,7 @@ public static class Scenes
 		button.settingOnShadow = button.shadow.GetComponent<SpriteRenderer>().sprite;
 		button.settingOff = new Sprite("spr_" + name + "Off", 4, 4);
 		button.settingOffShadow = new Sprite("spr_" + name + "ShadowOff", 4, 4);
+		return button.gameObject;
 	}
 
 	/** What every scene has: camera, music, background, the foreground of scene changes, the back key. */
@@ -152,11 +153,13 @@ public static class Scenes
 		Button<scr_MenuPlay>("obj_Play", 0, -1, 0, null, 8, 5);
 		Setting<scr_MusicButton>("obj_MusicSetting", "musicSetting", -6);
 		Setting<scr_SettingsButton>("obj_SoundSetting", "soundSetting", 0);
-		Setting<scr_SettingsButton>("obj_VibrateSetting", "vibrateSetting", 6);
+		With<scr_HideOnPlatform>(Setting<scr_SettingsButton>("obj_VibrateSetting", "vibrateSetting", 6), h => h.platform = scr_HideOnPlatform.Platforms.web);
 		Button<scr_FacebookButton>("obj_Facebook", -18, -14, 0, null, 4, 4);
 		Button<scr_TwitterButton>("obj_Twitter", -12, -14, 0, null, 4, 4);
 		Button<scr_WebButton>("obj_Web", 12, -14, 0, null, 4, 4);
-		With<scr_OpenWebSite>(Image("obj_MoreGames", 18, -14, 0, 4, 4, collider: true), w => w.url = "http://www.zeroes-studio.example/games");
+		GameObject moreGames = Image("obj_MoreGames", 18, -14, 0, 4, 4, collider: true);
+		With<scr_OpenWebSite>(moreGames, w => w.url = "http://www.zeroes-studio.example/games");
+		With<scr_HideOnPlatform>(moreGames, h => h.platform = scr_HideOnPlatform.Platforms.android);
 		GameObject counters = Make("obj_Counters", 0, 0);
 		counters.AddComponent<scr_AppStartsCounter>();
 		counters.AddComponent<scr_FirstStartTime>();
@@ -271,7 +274,8 @@ public static class Scenes
 		GameObject table = Juicy(Image("obj_LevelCompletedTable", 0, 0, 0, 30, 12, null, "LevelCompletedTable"));
 		table.AddComponent<scr_ColorSetter>();
 		With<scr_PauseTable>(table, t => t.completedTable = true);
-		Text("obj_CompletedText", "Level completed", 0, 3, -1, table);
+		GameObject praise = Text("obj_Praise", "", 0, 3, -1, table);
+		With<scr_AmazingTextGenerator>(praise, a => a.shadow = Text("obj_PraiseShadow", "", 0.2f, -0.2f, 1, praise));
 		Button<scr_LevelSelectionScreenBackButton>("obj_LevelSelect", -8, -2, -1, table);
 		Button<scr_ReplayButton>("obj_Replay", 0, -2, -1, table);
 		Button<scr_NextLevelButton>("obj_NextLevel", 8, -2, -1, table);

@@ -161,7 +161,7 @@ public class JobTests
 	[Fact]
 	public void SettingsToggleTheirPreferenceSpriteAndEffect()
 	{
-		Player player = Game.Start();
+		Player player = Game.Start("menu", true);
 		Assert.True(GameObject.Find("obj_Music").GetComponents<AudioSource>()[1].isPlaying);
 
 		player.Click("obj_MusicSetting");
@@ -299,5 +299,26 @@ public class JobTests
 		Assert.InRange(float.Parse(complete.Split("Time=")[1].Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), 3, 5);
 		Assert.True(Game.Logged("Analytics: Rating table {Action=Ignored, Number of starts=0, Days from install="));
 		Assert.EndsWith("Number of finished levels=1}", Engine.Log.First(l => l.StartsWith("Analytics: Rating table")));
+	}
+
+	[Fact]
+	public void TheCompletedTableTitleIsAPraiseOnTheTextAndItsShadow()
+	{
+		Game.SolveLevelTwo(Game.Start("sc_W1Lvl02"));
+
+		Assert.Contains(Game.Text("obj_Praise"), new[] { "Smart!", "Amazing!", "Clever!", "Brilliant!", "Excellent!", "Well done!" });
+		Assert.Equal(Game.Text("obj_Praise"), Game.Text("obj_PraiseShadow"));
+	}
+
+	[Fact]
+	public void TheVibrationSettingShowsOnlyOnAndroidAndTheWebLinkOnlyElsewhere()
+	{
+		Game.Start();
+		Assert.Null(GameObject.Find("obj_VibrateSetting"));
+		Assert.NotNull(GameObject.Find("obj_MoreGames"));
+
+		Game.Start("menu", true);
+		Assert.NotNull(GameObject.Find("obj_VibrateSetting"));
+		Assert.Null(GameObject.Find("obj_MoreGames"));
 	}
 }

@@ -74,6 +74,20 @@ public class PuzzleRuleTests
 	}
 
 	[Fact]
+	public void AnOperatorPlacedAgainOnTheSameDotsHasTheSameShade()
+	{
+		Player player = Game.Start("sc_W1Lvl02");
+		player.Drag("obj_Operator3", new Vector2(0, 0));
+		player.Drag("obj_Operator2", new Vector2(5, 0));
+		Color shade = GameObject.Find("obj_Operator2").GetComponent<Renderer>().material.color;
+
+		player.Drag("obj_Operator2", new Vector2(5, -10));
+		player.Drag("obj_Operator2", new Vector2(5, 0));
+
+		Assert.Equal(shade, GameObject.Find("obj_Operator2").GetComponent<Renderer>().material.color);
+	}
+
+	[Fact]
 	public void LayersKeepTheLastPlacedOperatorOnTopAndCloseGaps()
 	{
 		Player player = Game.Start("sc_W1Lvl02");

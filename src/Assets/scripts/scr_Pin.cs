@@ -48,6 +48,7 @@ public class scr_Pin : MonoBehaviour
 	public void deattachFromDot()
 	{
 		connectedDot.GetComponent<scr_Dot>().deattachOperator();
+		connectedDot.GetComponent<scr_Dot>().removeLastLabel();
 		connectedDot = null;
 	}
 
