@@ -124,7 +124,7 @@ public class scr_ColorSetter : MonoBehaviour
 
         if (textMesh != null)
         {
-            textMesh.font.material.color = new Color32(r, g, b, a);
+            textMesh.GetComponent<Renderer>().material.color = new Color32(r, g, b, a);
         }
     }
 }

@@ -56,7 +56,7 @@ public class scr_DeactivateIfNotOnScreen : MonoBehaviour
     {
         float screenWidth = Screen.width;
         Vector3 pos = cameraTransform.position;
-        float halfWidthOfCamera = mainCamera.ScreenToWorldPoint(new Vector3(screenWidth, 0, 0)).x;
+        float halfWidthOfCamera = mainCamera.ScreenToWorldPoint(new Vector3(screenWidth, 0, 0)).x - pos.x;
 
         if ((pos.x + halfWidthOfCamera) + bounds < transform.position.x || (pos.x - halfWidthOfCamera) - bounds > transform.position.x)
         {

@@ -93,7 +93,7 @@ public class scr_DetectClick
             }
             if (touch.phase == TouchPhase.Moved)
             {
-                if (touch.deltaPosition.magnitude > MAXMAGNITUDE || !isTouchingObject(touch.position))
+                if (touch.fingerId == touchID && ((touch.position - clickPosition).magnitude > MAXMAGNITUDE || !isTouchingObject(touch.position)))
                 {
                     touched = false;
                     touchID = TOUCH_END;
@@ -136,6 +136,7 @@ public class scr_DetectClick
         {
             touched = true;
             touchID = touch.fingerId;
+            clickPosition = touch.position;
         }
     }
 

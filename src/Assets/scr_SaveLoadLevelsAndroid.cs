@@ -79,8 +79,8 @@ public class scr_SaveLoadLevelsAndroid : scr_SaveLoadLevelsInterface
         saveDictionary(completedLevels, COMPLETEDLEVELS);
         saveSortedList(showedCompletedToSave, SHOWEDCOMPLETED);
         saveSortedList(showedUnlockedToSave, SHOWEDUNLOCKED);
-        showedCompleted = showedCompletedToSave;
-        showedUnlocked = showedUnlockedToSave;
+        showedCompleted = new SortedList<string, int>(showedCompletedToSave);
+        showedUnlocked = new SortedList<string, int>(showedUnlockedToSave);
     }
 
     private void saveDictionary(Dictionary<string, int> dictionary, string PlayerPrefabName)

@@ -52,8 +52,8 @@ public class scr_SaveLoadLevelsWindowsStore : scr_SaveLoadLevelsInterface
         saveDictionary(completedLevels, COMPLETEDLEVELS);
         saveDictionary(showedCompletedToSave, SHOWEDCOMPLETED);
         saveDictionary(showedUnlockedToSave, SHOWEDUNLOCKED);
-        showedCompleted = showedCompletedToSave;
-        showedUnlocked = showedUnlockedToSave;
+        showedCompleted = new Dictionary<string, int>(showedCompletedToSave);
+        showedUnlocked = new Dictionary<string, int>(showedUnlockedToSave);
     }
 
     private void saveDictionary(Dictionary<string, int> dictionary, string PlayerPrefabName)

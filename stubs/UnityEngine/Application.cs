@@ -109,8 +109,13 @@ namespace UnityEngine
 		}
 	}
 
+	/** As in Unity, there is no Java to reach off Android. */
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(className) { }
+		public AndroidJavaClass(string className) : base(className)
+		{
+			if (Application.platform != RuntimePlatform.Android)
+				throw new InvalidOperationException("AndroidJavaClass " + className + ": Java is there only on Android");
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +9,13 @@ using Xunit;
 /** A fresh start of the game for a test, with the example's scenes, driven as a player would. */
 public static class Game
 {
+	/** Vibration looks the vibrator up once a run, as on a phone; the games below change platform within one run. */
+	static Game()
+	{
+		Application.platform = RuntimePlatform.Android;
+		RuntimeHelpers.RunClassConstructor(typeof(Vibration).TypeHandle);
+	}
+
 	/** Starts the game in a scene and lets it settle (the dots of a level grow in over two seconds). */
 	public static Player Start(string scene = "menu", bool touch = false)
 	{

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +17,8 @@ public class JobTests
 		Player player = Game.Start();
 		Assert.NotEqual("", PlayerPrefs.GetString("FirstStartTime"));
 		Assert.NotEqual(8f, GameObject.Find("obj_MainName").transform.position.y);
+		Engine.RunSeconds(2.5f);
+		Assert.True(GameObject.Find("obj_Play").transform.localScale.x > 1.05f);
 
 		player.Click("obj_Play");
 		Engine.RunSeconds(1);
@@ -175,6 +179,11 @@ public class JobTests
 		player.Click("obj_SoundSetting");
 		Assert.Equal(0, PlayerPrefs.GetInt("soundSetting"));
 		Assert.DoesNotContain(Engine.Log, line => line.StartsWith("Android: vibrator"));
+
+		Game.Start();
+		Assembly newRun = new AssemblyLoadContext("a new run off Android").LoadFromAssemblyPath(typeof(Vibration).Assembly.Location);
+		newRun.GetType("Vibration").GetMethod("VibrateIfOn").Invoke(null, new object[] { 30L });
+		Assert.True(Game.Logged("Vibrate"));
 	}
 
 	[Fact]
@@ -238,6 +247,8 @@ public class JobTests
 		player.Click("obj_Play");
 		Assert.False(StaticVariables.touchInputEnabled);
 		Assert.Equal(1, GameObject.Find("obj_Foreground").GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.Equal(new Color32(234, 102, 89, 255), GameObject.Find("obj_LoadShadow").GetComponent<Renderer>().material.color);
+		Assert.Equal(Color.white, GameObject.Find("obj_Load").GetComponent<TextMesh>().font.material.color);
 
 		Engine.RunSeconds(2);
 		Assert.Equal("sc_W1Lvl01", Application.loadedLevelName);

@@ -42,6 +42,7 @@ public class PuzzleRuleTests
 		player.Drag("obj_Operator1", new Vector2(5, 0));
 		Assert.Equal("2", Game.Text("obj_Dot2Text"));
 		Assert.False(op("obj_Operator1").isConnected());
+		Assert.Equal("Operators", GameObject.Find("obj_Operator1").GetComponent<Renderer>().sortingLayerName);
 
 		player.Drag("obj_Operator3", new Vector2(10, 0));
 		player.Drag("obj_Operator2", new Vector2(0, -5));
@@ -53,6 +54,9 @@ public class PuzzleRuleTests
 		Assert.Equal("2", Game.Text("obj_Dot1Text"));
 		player.Drag("obj_Operator2", new Vector2(5, 0));
 		Assert.Equal("4", Game.Text("obj_Dot2Text"));
+		GameObject.Find("obj_Dot1").GetComponent<scr_Dot>().value = -4;
+		player.Drag("obj_Operator2", new Vector2(-5, 0));
+		Assert.False(op("obj_Operator2").isConnected());
 	}
 
 	[Fact]
@@ -129,7 +133,7 @@ public class ProgressRuleTests
 			player.Click("obj_NextLevel");
 			Engine.RunSeconds(1);
 		}
-		Assert.True(Game.Logged("Scene 'sc_W2lvl01' couldn't be loaded"));
+		Assert.True(Game.Logged("Scene 'sc_W2Lvl01' couldn't be loaded"));
 		Assert.Equal("levelSelect", Application.loadedLevelName);
 	}
 
@@ -215,6 +219,24 @@ public class InputRuleTests
 
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.False(Game.Logged("Analytics"));
+	}
+
+	[Fact]
+	public void ASecondFingerMovingElsewhereKeepsTheFirstOnesClick()
+	{
+		Game.Start("menu", true);
+		Vector2 button = Camera.main.WorldToScreenPoint(GameObject.Find("obj_SoundSetting").transform.position);
+		Vector2 elsewhere = Camera.main.WorldToScreenPoint(new Vector3(10, -10, 0));
+
+		Input.AddTouch(0, TouchPhase.Began, button, new Vector2(0, 0));
+		Input.AddTouch(1, TouchPhase.Began, elsewhere, new Vector2(0, 0));
+		Engine.Frame();
+		Input.AddTouch(1, TouchPhase.Moved, elsewhere + new Vector2(5, 0), new Vector2(5, 0));
+		Engine.Frame();
+		Input.AddTouch(0, TouchPhase.Ended, button, new Vector2(0, 0));
+		Engine.Frame();
+
+		Assert.Equal(0, PlayerPrefs.GetInt("soundSetting", 1));
 	}
 
 	[Fact]

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public static class Vibration
 {
-	public static AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-	public static AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-	public static AndroidJavaObject vibrator = currentActivity.Call<AndroidJavaObject>("getSystemService", "vibrator");
+	public static AndroidJavaClass unityPlayer = Application.platform == RuntimePlatform.Android ? new AndroidJavaClass("com.unity3d.player.UnityPlayer") : null;
+	public static AndroidJavaObject currentActivity = unityPlayer == null ? null : unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+	public static AndroidJavaObject vibrator = currentActivity == null ? null : currentActivity.Call<AndroidJavaObject>("getSystemService", "vibrator");
 
 	public static void Vibrate() {
 		if (isAndroid())
-			vibrator.Call("vibrate");
+			Handheld.Vibrate();
 		else
 			Handheld.Vibrate();
 	}
@@ -44,6 +44,6 @@ public static class Vibration
 	
 	private static bool isAndroid() {
 		Debug.Log ("android");
-		return true;
+		return Application.platform == RuntimePlatform.Android;
 	}
 }

@@ -273,7 +273,7 @@ public class scr_Operator : MonoBehaviour
 				{
 					connectToDots();
 				}
-				else
+				if (!connected)
 				{
 					endClickSound.Play();
 					
@@ -523,6 +523,8 @@ public class scr_Operator : MonoBehaviour
 					return false;
 				}
 			}
+			else
+				return false;
 		}
 		return true;
 	}

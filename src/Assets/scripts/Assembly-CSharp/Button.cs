@@ -70,8 +70,10 @@ public abstract class Button : MonoBehaviour
 	
 	public void pushEffect(){
 		
-		juiciness.stopAllAnimations();
-		shadowJuiciness.stopAllAnimations();
+		if (clickDetector.pushDownDetected() != pushedDown) {
+			juiciness.stopAllAnimations();
+			shadowJuiciness.stopAllAnimations();
+		}
 		
 		if(clickDetector.pushDownDetected()){
 			pushDown ();

@@ -51,9 +51,9 @@ public class scr_NextLevelButton : Button
 		string nextLevelName = string.Empty;
 
 		if (nextLevelNumber < 10)
-			nextLevelString = "lvl0" + nextLevelNumber;
+			nextLevelString = "Lvl0" + nextLevelNumber;
 		else
-			nextLevelString = "lvl" + nextLevelNumber;
+			nextLevelString = "Lvl" + nextLevelNumber;
 		
 		worldFolder = "sc_W" + worldNumber;
 		nextLevelName = worldFolder + nextLevelString;

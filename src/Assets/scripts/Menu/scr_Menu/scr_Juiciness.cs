@@ -81,6 +81,7 @@ public class scr_Juiciness : MonoBehaviour
 
         controllNewAnimation();
 
+        animationsFromBlockFinished = 0;
         foreach (EasingContainer gameObjectAnimation in animationsToExecute)  
         {	        
             switch(gameObjectAnimation.getAction())
