@@ -70,8 +70,8 @@ public class scr_Dot : MonoBehaviour
     private void startAnimation()
     {
         float delay = (transform.position.x + 15) / 50 + (transform.position.y + 15) / 50;
-        this.GetComponent<scr_Juiciness>().addAnimation(0, 1, 0, 1, delay + 0.6f);
-        this.GetComponent<scr_Juiciness>().addAnimation(3, 1, 0f, 1, 1);
+        this.GetComponent<scr_Juiciness>().addAnimation(scr_Juiciness.DONTSHOWBYSCALE, scr_Juiciness.OUTBACKCUBIC, 0, 1, delay + 0.6f);
+        this.GetComponent<scr_Juiciness>().addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTBACKCUBIC, 0f, 1, 1);
     }
 
     private void instanciateStacks()
@@ -217,8 +217,8 @@ public class scr_Dot : MonoBehaviour
         if (prewiousValue != value)
         {
             dotTextJuiciness.stopAllAnimations();
-            dotTextJuiciness.addAnimation(3, 2, dotText.transform.localScale.x, 0.6f, 0.2f);
-            dotTextJuiciness.addAnimation(3, 2, 0.6f, 0.5f, 0.2f);
+            dotTextJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, dotText.transform.localScale.x, 0.6f, 0.2f);
+            dotTextJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.6f, 0.5f, 0.2f);
             prewiousValue = value;
         }
     }

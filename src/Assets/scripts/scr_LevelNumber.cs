@@ -39,17 +39,17 @@ public class scr_LevelNumber : MonoBehaviour {
 	{
 		shadowJuiciness.stopAllAnimations ();
 		juiciness.stopAllAnimations ();
-		shadowJuiciness.addAnimation(7, 2, shadowTextMesh.color.a, 1f, 0.2f);
-		juiciness.addAnimation (7, 2, textMesh.color.a, 1f, 0.2f);
+		shadowJuiciness.addAnimation(scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, shadowTextMesh.color.a, 1f, 0.2f);
+		juiciness.addAnimation (scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, textMesh.color.a, 1f, 0.2f);
 	}
 
 	public void hide()
 	{
 		shadowJuiciness.stopAllAnimations ();
 		juiciness.stopAllAnimations ();
-		shadowJuiciness.addAnimation(9, 2, 1f, 0f, 2.5f);
-		juiciness.addAnimation (9, 2, 1f, 0f, 2.5f);
-		shadowJuiciness.addAnimation(7, 2, shadowTextMesh.color.a, 0f, 2f);
-		juiciness.addAnimation (7, 2, textMesh.color.a, 0f, 2f);
+		shadowJuiciness.addAnimation(scr_Juiciness.WAIT, scr_Juiciness.OUTCUBIC, 1f, 0f, 2.5f);
+		juiciness.addAnimation (scr_Juiciness.WAIT, scr_Juiciness.OUTCUBIC, 1f, 0f, 2.5f);
+		shadowJuiciness.addAnimation(scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, shadowTextMesh.color.a, 0f, 2f);
+		juiciness.addAnimation (scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, textMesh.color.a, 0f, 2f);
 	}
 }

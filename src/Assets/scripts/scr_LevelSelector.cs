@@ -50,10 +50,10 @@ public class scr_LevelSelector : MonoBehaviour {
 		levelUnlockedShow.pitch = 0.95f + pitch;
 		levelUnlockedShow.PlayDelayed ((position * 0.5f) +1.4f);
 		setButoonVisibility (true);
-		juicinessShowing.addAnimation (8, 2, 0f, 0f, (position * 0.5f)+1f);
-		shadowJuicinessShowing.addAnimation (8, 2, 0f, 0f, (position * 0.5f)+1f);
-		juicinessShowing.addAnimation (7, 2, 0f, 1f, 2f);
-		shadowJuicinessShowing.addAnimation (7, 2, 0f, 1f, 2f);
+		juicinessShowing.addAnimation (scr_Juiciness.DONTSHOWBYALPHA, scr_Juiciness.OUTCUBIC, 0f, 0f, (position * 0.5f)+1f);
+		shadowJuicinessShowing.addAnimation (scr_Juiciness.DONTSHOWBYALPHA, scr_Juiciness.OUTCUBIC, 0f, 0f, (position * 0.5f)+1f);
+		juicinessShowing.addAnimation (scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, 0f, 1f, 2f);
+		shadowJuicinessShowing.addAnimation (scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, 0f, 1f, 2f);
 	}
 
 	private void badgeAnimation(int position)
@@ -61,10 +61,10 @@ public class scr_LevelSelector : MonoBehaviour {
 		float pitch = position*0.02f;
 		levelCompleteShow.pitch = 1f + pitch;
 		levelCompleteShow.PlayDelayed ((position * 0.5f) +1.8f);
-		circle.GetComponent<scr_Juiciness>().addAnimation (0, 2, 0f, 1f, (position * 0.5f) + 1.5f);
-		check.GetComponent<scr_Juiciness>().addAnimation (0, 2, 0f, 1f, (position * 0.5f) + 1.5f);
-		circle.GetComponent<scr_Juiciness>().addAnimation(3, 2, 5f, 1f, 0.5f);
-		check.GetComponent<scr_Juiciness>().addAnimation(3, 2, 5f, 1f, 0.5f);
+		circle.GetComponent<scr_Juiciness>().addAnimation (scr_Juiciness.DONTSHOWBYSCALE, scr_Juiciness.OUTCUBIC, 0f, 1f, (position * 0.5f) + 1.5f);
+		check.GetComponent<scr_Juiciness>().addAnimation (scr_Juiciness.DONTSHOWBYSCALE, scr_Juiciness.OUTCUBIC, 0f, 1f, (position * 0.5f) + 1.5f);
+		circle.GetComponent<scr_Juiciness>().addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 5f, 1f, 0.5f);
+		check.GetComponent<scr_Juiciness>().addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 5f, 1f, 0.5f);
 	}
 	
 	void Update () {

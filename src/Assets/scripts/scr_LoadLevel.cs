@@ -38,10 +38,10 @@ public class scr_LoadLevel : MonoBehaviour {
 		setForegroundColor (color);
 		showForeground ();
 		startLoad = true;
-		juiciness.addAnimation (9, 0, 0f, 1f, 0.5f);
-		juiciness.addAnimation (7, 2, 0f, 1f, 1f);
-		shadow.GetComponent<scr_Juiciness>().addAnimation (9, 0, 0f, 1f, 0.5f);
-		shadow.GetComponent<scr_Juiciness>().addAnimation (7, 2, 0f, 1f, 1f);
+		juiciness.addAnimation (scr_Juiciness.WAIT, scr_Juiciness.NOEASE, 0f, 1f, 0.5f);
+		juiciness.addAnimation (scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, 0f, 1f, 1f);
+		shadow.GetComponent<scr_Juiciness>().addAnimation (scr_Juiciness.WAIT, scr_Juiciness.NOEASE, 0f, 1f, 0.5f);
+		shadow.GetComponent<scr_Juiciness>().addAnimation (scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, 0f, 1f, 1f);
 	}
 
 	IEnumerator load (string levelName)

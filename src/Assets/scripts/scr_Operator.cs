@@ -175,8 +175,8 @@ public class scr_Operator : MonoBehaviour
 					mouseReleased = false;
 					
 					juiciness.stopAllAnimations();
-					juiciness.addAnimation(3,
-											 2,
+					juiciness.addAnimation(scr_Juiciness.ZOOMIN,
+											 scr_Juiciness.OUTCUBIC,
 											 transform.localScale.x,
 											 1+scale,
 											 animationDuration);
@@ -248,8 +248,8 @@ public class scr_Operator : MonoBehaviour
 			z = (int)transform.position.z;
 			
 			juiciness.stopAllAnimations();
-			juiciness.addAnimation(3,
-									 2,
+			juiciness.addAnimation(scr_Juiciness.ZOOMIN,
+									 scr_Juiciness.OUTCUBIC,
 									 transform.localScale.x,
 									 1,
 									 animationDuration);
@@ -547,9 +547,9 @@ public class scr_Operator : MonoBehaviour
 		Vector3 pos = calculateMoveVector(pin.transform, dot);
 		
 		ArrayList animations = new ArrayList();
-		animations.Add(new EasingContainer(3, 2, transform.localScale.x, 1, 0.5f));
-		animations.Add(new EasingContainer(5, 3, transform.position.x, pos.x, 0.5f));
-		animations.Add(new EasingContainer(6, 3, transform.position.y, pos.y, 0.5f));
+		animations.Add(new EasingContainer(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, transform.localScale.x, 1, 0.5f));
+		animations.Add(new EasingContainer(scr_Juiciness.TRANSLATEX, scr_Juiciness.ELASTIC, transform.position.x, pos.x, 0.5f));
+		animations.Add(new EasingContainer(scr_Juiciness.TRANSLATEY, scr_Juiciness.ELASTIC, transform.position.y, pos.y, 0.5f));
 		juiciness.addAnimations(animations);
 	}
 	

@@ -79,7 +79,7 @@ public class scr_PauseTable : MonoBehaviour
 	
 	private void animateOnStart()
 	{		
-		GetComponent< scr_Juiciness >().addAnimation(3, 1, 0, 1, 1);
+		GetComponent< scr_Juiciness >().addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTBACKCUBIC, 0, 1, 1);
 		if (!completedTable)
 		{
 			soundControler.setLowPass(10000);
@@ -92,7 +92,7 @@ public class scr_PauseTable : MonoBehaviour
 	{
 		if (!destroy)
 		{
-			GetComponent< scr_Juiciness >().addAnimation(3, 2, 1, 0, 0.5f);
+			GetComponent< scr_Juiciness >().addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 1, 0, 0.5f);
 			if (!completedTable)
 			{
 				soundControler.setLowPass(22000);

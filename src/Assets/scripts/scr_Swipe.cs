@@ -281,7 +281,7 @@ public class scr_Swipe : MonoBehaviour
 	{
 		movingToPosition = true;
 		
-		juiciness.addAnimation (5, 5, transform.position.x, position, 0.5f);
+		juiciness.addAnimation (scr_Juiciness.TRANSLATEX, scr_Juiciness.OUTBACKCUBICSMALL, transform.position.x, position, 0.5f);
 		
 		returnBack = false;
 		
@@ -474,9 +474,9 @@ public class scr_Swipe : MonoBehaviour
 	private void teaseAnimationExecute (float deltaMove)
 	{
 		swipeClick.PlayDelayed (2.35f);
-		juiciness.addAnimation (5, 2, transform.position.x, transform.position.x + deltaMove, 2);
-		juiciness.addAnimation (9, 0, 0, 0, 0.25f);
-		juiciness.addAnimation (5, 3, transform.position.x + deltaMove, transform.position.x, 1.25f);
+		juiciness.addAnimation (scr_Juiciness.TRANSLATEX, scr_Juiciness.OUTCUBIC, transform.position.x, transform.position.x + deltaMove, 2);
+		juiciness.addAnimation (scr_Juiciness.WAIT, scr_Juiciness.NOEASE, 0, 0, 0.25f);
+		juiciness.addAnimation (scr_Juiciness.TRANSLATEX, scr_Juiciness.ELASTIC, transform.position.x + deltaMove, transform.position.x, 1.25f);
 	}
 
 	private void loadPosition ()

@@ -42,20 +42,20 @@ public class scr_tutorialBubble : MonoBehaviour {
 		numberText.text = dotNumberText.text;
 
 		if (!previousValue.Equals (numberText.text) && !firstUpdate) {
-			numberJuiciness.addAnimation(3, 2, 0.6f, 0.7f, 0.2f);
-			numberJuiciness.addAnimation(3, 2, 0.7f, 0.6f, 0.2f);
+			numberJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.6f, 0.7f, 0.2f);
+			numberJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.7f, 0.6f, 0.2f);
 		}
 
 		if (numberText.text.Equals ("0")) {
 			if (!previousValue.Equals ("0") && !firstUpdate){
-				smileJuiciness.addAnimation(3, 2, 0.8f, 0.88f, 0.2f);
-				smileJuiciness.addAnimation(3, 2, 0.88f, 0.8f, 0.2f);
+				smileJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.8f, 0.88f, 0.2f);
+				smileJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.88f, 0.8f, 0.2f);
 			}
 			smileRenderer.sprite = greenSmile;
 		} else {
 			if (previousValue.Equals ("0") && !firstUpdate){
-				smileJuiciness.addAnimation(3, 2, 0.8f, 0.88f, 0.2f);
-				smileJuiciness.addAnimation(3, 2, 0.88f, 0.8f, 0.2f);
+				smileJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.8f, 0.88f, 0.2f);
+				smileJuiciness.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 0.88f, 0.8f, 0.2f);
 			}
 			smileRenderer.sprite = redSmile;
 		}
@@ -74,8 +74,8 @@ public class scr_tutorialBubble : MonoBehaviour {
 
 	private void startAnimation(scr_Juiciness juiciness){
 		float delay = (transform.position.x + 15) / 50;
-		juiciness.addAnimation(8, 1, 0, 1, delay*1.5f + 2);
-		juiciness.addAnimation(7, 2, 0, 1, 2);
+		juiciness.addAnimation(scr_Juiciness.DONTSHOWBYALPHA, scr_Juiciness.OUTBACKCUBIC, 0, 1, delay*1.5f + 2);
+		juiciness.addAnimation(scr_Juiciness.FADE, scr_Juiciness.OUTCUBIC, 0, 1, 2);
 	}
 	
 }

@@ -101,8 +101,8 @@ public abstract class Button : MonoBehaviour
 	}
 	
 	private void pushAnimation(scr_Juiciness juiciness, float startX, float endX, float startY, float endY ){
-		EasingContainer easeX = new EasingContainer(5, 2, startX, endX, PUSHRESPONSETIME);
-		EasingContainer easeY = new EasingContainer(6, 2, startY, endY, PUSHRESPONSETIME);
+		EasingContainer easeX = new EasingContainer(scr_Juiciness.TRANSLATEX, scr_Juiciness.OUTCUBIC, startX, endX, PUSHRESPONSETIME);
+		EasingContainer easeY = new EasingContainer(scr_Juiciness.TRANSLATEY, scr_Juiciness.OUTCUBIC, startY, endY, PUSHRESPONSETIME);
 		ArrayList easings = new ArrayList();
 		easings.Add(easeX);
 		easings.Add(easeY);

@@ -21,17 +21,17 @@ public class scr_MenuPlay : Button
 	}
 	
 	private void shakeAnimation(){
-		GetComponent<scr_Juiciness> ().addAnimation (3, 2, 1, 1.1f, 1.0f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, 0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, -0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, 0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, -0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, 0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, -0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, 0.05f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (4, 0, transform.rotation.z, 0.00f, 0.05f);
-		GetComponent<scr_Juiciness> ().addAnimation (1, 0, transform.rotation.z, 0.00f, 0.5f);
-		GetComponent<scr_Juiciness> ().addAnimation (3, 2, 1.1f, 1.0f, 1.0f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 1, 1.1f, 1.0f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, 0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, -0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, 0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, -0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, 0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, -0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, 0.05f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ROTATE, scr_Juiciness.NOEASE, transform.rotation.z, 0.00f, 0.05f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.PAUSE, scr_Juiciness.NOEASE, transform.rotation.z, 0.00f, 0.5f);
+		GetComponent<scr_Juiciness> ().addAnimation (scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 1.1f, 1.0f, 1.0f);
 	}
 
 	public override void clickAction(){

@@ -24,17 +24,17 @@ public class scr_RatingNoButton : Button
 			GameObject GO = GameObject.FindGameObjectWithTag("LevelCompletedTable");
 			scr_Analytics.sendRatingTable("Enjoyed, no rating");
 			scr_Juiciness juiciness = GO.GetComponent<scr_Juiciness>();
-			juiciness.addAnimation(6, 1, GO.transform.position.y, 0.0f, 1.0f);
+			juiciness.addAnimation(scr_Juiciness.TRANSLATEY, scr_Juiciness.OUTBACKCUBIC, GO.transform.position.y, 0.0f, 1.0f);
 			scr_Juiciness juiciness2 = RatingTable.GetComponent<scr_Juiciness>();
-			juiciness2.addAnimation(3, 2, 1.0f, 0.0f, 0.5f);
+			juiciness2.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 1.0f, 0.0f, 0.5f);
 			break;
 		case NOCLICKED:
 			GameObject GO2 = GameObject.FindGameObjectWithTag("LevelCompletedTable");
 			scr_Analytics.sendRatingTable("Not enjoyed, no feedback");
 			scr_Juiciness juiciness3 = GO2.GetComponent<scr_Juiciness>();
-			juiciness3.addAnimation(6, 1, GO2.transform.position.y, 0.0f, 1.0f);
+			juiciness3.addAnimation(scr_Juiciness.TRANSLATEY, scr_Juiciness.OUTBACKCUBIC, GO2.transform.position.y, 0.0f, 1.0f);
 			scr_Juiciness juiciness4 = RatingTable.GetComponent<scr_Juiciness>();
-			juiciness4.addAnimation(3, 2, 1.0f, 0.0f, 0.5f);
+			juiciness4.addAnimation(scr_Juiciness.ZOOMIN, scr_Juiciness.OUTCUBIC, 1.0f, 0.0f, 0.5f);
 			break;
 		}
 	}
