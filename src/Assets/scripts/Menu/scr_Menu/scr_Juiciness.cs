@@ -180,7 +180,7 @@ public class scr_Juiciness : MonoBehaviour
             }
 
             animationsToExecute = new System.Collections.ArrayList();
-            animationsToExecute.Add(new EasingContainer(IDLE, DONTSHOWBYSCALE, 0, 0, 0));
+            animationsToExecute.Add(new EasingContainer(IDLE, NOEASE, 0, 0, 0));
         }        
     }
 
