@@ -90,7 +90,7 @@ public class scr_LevelControler : MonoBehaviour
 	private bool wasFinishedAlreadyMethod ()
 	{
 		scr_SaveLoadLevels saveLoad = new scr_SaveLoadLevels ();
-		if (saveLoad.getPlatformSaveSystem().getState (Application.loadedLevelName) == 2) {
+		if (saveLoad.getPlatformSaveSystem().getState (Application.loadedLevelName) == scr_SaveLoadLevels.COMPLETED) {
 			return true;
 		}
 		return false;
@@ -106,7 +106,7 @@ public class scr_LevelControler : MonoBehaviour
 		scr_SaveLoadLevels saveLoad = new scr_SaveLoadLevels ();
 		if (!wasFinishedAlready) 
 		{
-			saveLoad.getPlatformSaveSystem().addNewState(Application.loadedLevelName, 2);
+			saveLoad.getPlatformSaveSystem().addNewState(Application.loadedLevelName, scr_SaveLoadLevels.COMPLETED);
 			saveLoad.getPlatformSaveSystem().addCompletedShowed(Application.loadedLevelName);
 			unlockNextLevel (saveLoad);
 			saveLoad.getPlatformSaveSystem().Save ();
@@ -132,8 +132,8 @@ public class scr_LevelControler : MonoBehaviour
 				stringLevelNumber = nextLevelName + levelNumber; 
 			}
 			levelNumber++; 
-		} while (saveLoad.getPlatformSaveSystem().getState(stringLevelNumber) != 0);
-		saveLoad.getPlatformSaveSystem().addNewState(stringLevelNumber, 1);
+		} while (saveLoad.getPlatformSaveSystem().getState(stringLevelNumber) != scr_SaveLoadLevels.LOCKED);
+		saveLoad.getPlatformSaveSystem().addNewState(stringLevelNumber, scr_SaveLoadLevels.UNLOCKED);
 		saveLoad.getPlatformSaveSystem().addUnlockedShowed(stringLevelNumber);
 	}
 	
@@ -173,7 +173,7 @@ public class scr_LevelControler : MonoBehaviour
 
 	IEnumerator showCompleteTable (){
 		scr_SaveLoadLevels saveLoad = new scr_SaveLoadLevels ();
-		if (Application.loadedLevelName.Equals ("sc_W1Lvl01") && saveLoad.getPlatformSaveSystem().getState ("sc_W1Lvl01") == 1) {
+		if (Application.loadedLevelName.Equals ("sc_W1Lvl01") && saveLoad.getPlatformSaveSystem().getState ("sc_W1Lvl01") == scr_SaveLoadLevels.UNLOCKED) {
 			yield return new WaitForSeconds (1.5f);
 		}
 		else {

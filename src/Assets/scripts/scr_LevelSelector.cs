@@ -19,18 +19,18 @@ public class scr_LevelSelector : MonoBehaviour {
 
 	public void setState (int state)
 	{
-		if (state == 0) {
+		if (state == scr_SaveLoadLevels.LOCKED) {
 			circle.GetComponent<SpriteRenderer>().enabled = false;
 			check.GetComponent<SpriteRenderer>().enabled = false;
 			transform.position = new Vector3 (transform.position.x + 0.3f, transform.position.y - 0.3f, transform.position.z);
 		}
-		if (state == 1) {
+		if (state == scr_SaveLoadLevels.UNLOCKED) {
 			GetComponent<scr_LevelSelectButton>().setIsClickable(true);
 			circle.GetComponent<SpriteRenderer>().enabled = false;
 			check.GetComponent<SpriteRenderer>().enabled = false;
 			setButoonVisibility(true);
 		}
-		if (state == 2) 
+		if (state == scr_SaveLoadLevels.COMPLETED) 
 		{
 			locked.SetActive(false);
 			GetComponent<scr_LevelSelectButton>().setIsClickable(true);

@@ -76,9 +76,9 @@ public class scr_Swipe : MonoBehaviour
 					String levelName = button.gameObject.GetComponent<scr_LevelSelectButton> ().levelName;
 					int levelState = saveLoad.getPlatformSaveSystem ().getState (levelName);
 
-					if (levelState == 0 && button.gameObject.GetComponent<scr_LevelSelectButton> ().isClickable) {
-						saveLoad.getPlatformSaveSystem ().addNewState (levelName, 1);
-						button.gameObject.GetComponent<scr_LevelSelector> ().setState (1);
+					if (levelState == scr_SaveLoadLevels.LOCKED && button.gameObject.GetComponent<scr_LevelSelectButton> ().isClickable) {
+						saveLoad.getPlatformSaveSystem ().addNewState (levelName, scr_SaveLoadLevels.UNLOCKED);
+						button.gameObject.GetComponent<scr_LevelSelector> ().setState (scr_SaveLoadLevels.UNLOCKED);
 					} else {
 						button.gameObject.GetComponent<scr_LevelSelector> ().setState (levelState);
 					}

@@ -12,7 +12,7 @@ public class scr_TutorialControler : MonoBehaviour {
 	    scr_SaveLoadLevels saveLoad = new scr_SaveLoadLevels();
 	    saveBeforeFirstLevelSelectMenu(saveLoad);
 	
-	    if (saveLoad.getPlatformSaveSystem().getState("sc_W1Lvl01") == 2) {
+	    if (saveLoad.getPlatformSaveSystem().getState("sc_W1Lvl01") == scr_SaveLoadLevels.COMPLETED) {
 		    hand.SetActive(false);
 		    operatorOne.SetActive(false);
 		    operatorTwo.SetActive(false);
@@ -33,10 +33,10 @@ public class scr_TutorialControler : MonoBehaviour {
     }
 
     private void saveBeforeFirstLevelSelectMenu(scr_SaveLoadLevels saveLoad) {
-	    if (saveLoad.getPlatformSaveSystem().getState("sc_W1Lvl01") == 0) {
-		    saveLoad.getPlatformSaveSystem().addNewState("sc_W1Lvl01", 1);
-		    saveLoad.getPlatformSaveSystem().addNewState("sc_W1Lvl02", 1);
-		    saveLoad.getPlatformSaveSystem().addNewState("sc_W1Lvl03", 1);
+	    if (saveLoad.getPlatformSaveSystem().getState("sc_W1Lvl01") == scr_SaveLoadLevels.LOCKED) {
+		    saveLoad.getPlatformSaveSystem().addNewState("sc_W1Lvl01", scr_SaveLoadLevels.UNLOCKED);
+		    saveLoad.getPlatformSaveSystem().addNewState("sc_W1Lvl02", scr_SaveLoadLevels.UNLOCKED);
+		    saveLoad.getPlatformSaveSystem().addNewState("sc_W1Lvl03", scr_SaveLoadLevels.UNLOCKED);
 		    saveLoad.getPlatformSaveSystem().Save();
 	    }
     }

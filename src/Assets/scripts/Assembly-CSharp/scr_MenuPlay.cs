@@ -69,7 +69,7 @@ public class scr_MenuPlay : Button
 		scr_SaveLoadLevels saveLoadManager = new scr_SaveLoadLevels ();
 	
 
-		if (saveLoadManager.getPlatformSaveSystem ().getState ("sc_W1Lvl01") == 0) {
+		if (saveLoadManager.getPlatformSaveSystem ().getState ("sc_W1Lvl01") == scr_SaveLoadLevels.LOCKED) {
 			load.GetComponent<scr_LoadLevel> ().goToLevel ("sc_W1Lvl01", translateColorStringToInt (getSelectedColor ()));
 		} else {			
 			load.GetComponent<scr_LoadLevel> ().goToLevel ("levelSelect", translateColorStringToInt (getSelectedColor ()));
