@@ -61,7 +61,7 @@ public class scr_PauseTable : MonoBehaviour
 			
 			if (changeLevel)
 			{
-				load.GetComponent<scr_LoadLevel>().goToLevel(nextLevelName, 1);
+				load.GetComponent<scr_LoadLevel>().goToLevel(nextLevelName, (int)scr_ColorSetter.colorNumber.BLUEBACKGROUND);
 			}
 			
 			

@@ -42,15 +42,15 @@ public class scr_LevelSelectButton : Button
 		int position = GetComponentInParent<scr_SwipeSectionPosition> ().getPosition ();
 		switch (position) {
 		case 0:
-			return 1;
+			return (int)scr_ColorSetter.colorNumber.BLUEBACKGROUND;
 		case 1:
-			return 3;
+			return (int)scr_ColorSetter.colorNumber.REDBACKGROUND;
 		case 2:
-			return 5;
+			return (int)scr_ColorSetter.colorNumber.GREENBACKGROUND;
 		case 3:
-			return 11;
+			return (int)scr_ColorSetter.colorNumber.YELLOWBACKGROUND;
 		case 4:
-			return 13;
+			return (int)scr_ColorSetter.colorNumber.ORANGEBACKGROUND;
 		default:
 			return -1;
 		}

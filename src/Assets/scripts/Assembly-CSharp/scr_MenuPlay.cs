@@ -78,15 +78,15 @@ public class scr_MenuPlay : Button
 	
 	private int translateColorStringToInt(string color){
 		if (color.Equals ("Red"))
-			return 3;
+			return (int)scr_ColorSetter.colorNumber.REDBACKGROUND;
 		else if (color.Equals ("Blue"))
-			return 1;
+			return (int)scr_ColorSetter.colorNumber.BLUEBACKGROUND;
 		else if (color.Equals ("Green"))
-			return 5;
+			return (int)scr_ColorSetter.colorNumber.GREENBACKGROUND;
 		else if (color.Equals ("Yellow"))
-			return 11;
+			return (int)scr_ColorSetter.colorNumber.YELLOWBACKGROUND;
 		else if (color.Equals ("Orange"))
-			return 13;
+			return (int)scr_ColorSetter.colorNumber.ORANGEBACKGROUND;
 		else return -1;
 	}
 }

@@ -76,23 +76,23 @@ public class scr_HistoryOfScreens : MonoBehaviour
     {
         if (color.Equals("Red"))
         {
-            return 3;
+            return (int)scr_ColorSetter.colorNumber.REDBACKGROUND;
         }
         else if (color.Equals("Blue"))
         {
-            return 1;
+            return (int)scr_ColorSetter.colorNumber.BLUEBACKGROUND;
         }
         else if (color.Equals("Green"))
         {
-            return 5;
+            return (int)scr_ColorSetter.colorNumber.GREENBACKGROUND;
         }
         else if (color.Equals("Yellow"))
         {
-            return 11;
+            return (int)scr_ColorSetter.colorNumber.YELLOWBACKGROUND;
         }
         else if (color.Equals("Orange"))
         {
-            return 13;
+            return (int)scr_ColorSetter.colorNumber.ORANGEBACKGROUND;
         }
 
         return -1;
