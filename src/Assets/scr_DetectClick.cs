@@ -13,7 +13,7 @@ public class scr_DetectClick
     bool touched = false;
     const int TOUCH_END = -1;
     const int CLICK_ID = -2;
-    int touchID = -1;
+    int touchID = TOUCH_END;
     int MAXMAGNITUDE = 20;
 
     GameObject gameObject;
