@@ -180,18 +180,18 @@ public class scr_LevelControler : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		completed = Instantiate(completed, new Vector3 (0, 0, -11), Quaternion.identity) as GameObject;
-		completed.GetComponent<scr_ColorSetter>().setColor((int)color);
+		completed.GetComponent<scr_ColorSetter>().setColor(color);
 		Instantiate(ratingTable);
 		GameObject.Find ("obj_LevelNumber").GetComponent<scr_LevelNumber>().show();
 		foreach(Transform child in completed.transform)
 			//go through the game object
 		{
 			if (child.tag.Equals("Shadow")) {
-				child.GetComponent<scr_ColorSetter>().setColor((int)color);
+				child.GetComponent<scr_ColorSetter>().setColor(color);
 			} else {
 				foreach(Transform childChild in child.transform) {
 						if (childChild.tag.Equals("Shadow")) {
-						childChild.GetComponent<scr_ColorSetter>().setColor((int)color);						
+						childChild.GetComponent<scr_ColorSetter>().setColor(color);						
 					}
 				}
 			}

@@ -27,14 +27,14 @@ public class scr_PauseButton : Button
 		if(GameObject.FindWithTag("PauseTable") == null){
 			
 			GameObject instantiatedPauseTable = Instantiate(pauseTable, new Vector3(0.0f, 0.0f, -50.0f), Quaternion.identity) as GameObject;
-			instantiatedPauseTable.GetComponent<scr_ColorSetter>().setColor((int) color);
+			instantiatedPauseTable.GetComponent<scr_ColorSetter>().setColor(color);
 			foreach(Transform child in instantiatedPauseTable.transform){
 				if(child.tag.Equals("Shadow")){
-					child.GetComponent<scr_ColorSetter>().setColor((int) color);
+					child.GetComponent<scr_ColorSetter>().setColor(color);
 				}else{
 					foreach(Transform child2 in child.transform){
 						if(child2.tag.Equals("Shadow")){
-							child2.GetComponent<scr_ColorSetter>().setColor((int) color);
+							child2.GetComponent<scr_ColorSetter>().setColor(color);
 						}
 					}
 				}
