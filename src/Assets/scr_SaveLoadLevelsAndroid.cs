@@ -83,30 +83,30 @@ public class scr_SaveLoadLevelsAndroid : scr_SaveLoadLevelsInterface
         showedUnlocked = new SortedList<string, int>(showedUnlockedToSave);
     }
 
-    private void saveDictionary(Dictionary<string, int> dictionary, string PlayerPrefabName)
+    private void saveDictionary(Dictionary<string, int> dictionary, string playerPrefsKey)
     {
-        saveDictionarySerialized(dictionary, PlayerPrefabName);
+        saveDictionarySerialized(dictionary, playerPrefsKey);
     }
-    private void saveDictionarySerialized(Dictionary<string, int> dictionary, string PlayerPrefabName)
+    private void saveDictionarySerialized(Dictionary<string, int> dictionary, string playerPrefsKey)
     {
         BinaryFormatter bf = new BinaryFormatter();
         MemoryStream writeStream = new MemoryStream();
         bf.Serialize(writeStream, dictionary);
 
-        PlayerPrefs.SetString(PlayerPrefabName, System.Convert.ToBase64String(writeStream.GetBuffer()));
+        PlayerPrefs.SetString(playerPrefsKey, System.Convert.ToBase64String(writeStream.GetBuffer()));
     }
 
-    private void saveSortedList(SortedList<string, int> sortedList, string PlayerPrefabName)
+    private void saveSortedList(SortedList<string, int> sortedList, string playerPrefsKey)
     {
-        saveSortedListSerialized(sortedList, PlayerPrefabName);
+        saveSortedListSerialized(sortedList, playerPrefsKey);
     }
-    private void saveSortedListSerialized(SortedList<string, int> sortedList, string PlayerPrefabName)
+    private void saveSortedListSerialized(SortedList<string, int> sortedList, string playerPrefsKey)
     {
         BinaryFormatter bf = new BinaryFormatter();
         MemoryStream writeStream = new MemoryStream();
         bf.Serialize(writeStream, sortedList);
 
-        PlayerPrefs.SetString(PlayerPrefabName, System.Convert.ToBase64String(writeStream.GetBuffer()));
+        PlayerPrefs.SetString(playerPrefsKey, System.Convert.ToBase64String(writeStream.GetBuffer()));
     }
 
     /**

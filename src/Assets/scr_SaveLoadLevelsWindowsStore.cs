@@ -56,11 +56,11 @@ public class scr_SaveLoadLevelsWindowsStore : scr_SaveLoadLevelsInterface
         showedUnlocked = new Dictionary<string, int>(showedUnlockedToSave);
     }
 
-    private void saveDictionary(Dictionary<string, int> dictionary, string PlayerPrefabName)
+    private void saveDictionary(Dictionary<string, int> dictionary, string playerPrefsKey)
     {
         string serializedDictionary = string.Join(";", dictionary.Select(x => x.Key + "=" + x.Value).ToArray());
 
-        PlayerPrefs.SetString(PlayerPrefabName, serializedDictionary);
+        PlayerPrefs.SetString(playerPrefsKey, serializedDictionary);
     }
 
     /**

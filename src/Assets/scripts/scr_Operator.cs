@@ -377,10 +377,10 @@ public class scr_Operator : MonoBehaviour
 	private int biggestLayer(ArrayList dots)
 	{
 		int biggest = 0;
-		int  pom;
+		int labelSum;
 		foreach (GameObject dot in dots)
-			if ((pom = dot.GetComponent<scr_Dot>().getLabelSum()) > biggest)
-				biggest = pom;
+			if ((labelSum = dot.GetComponent<scr_Dot>().getLabelSum()) > biggest)
+				biggest = labelSum;
 		
 		foreach (GameObject dot in dots)
 			dot.GetComponent<scr_Dot>().addLabel(biggest+1);
@@ -438,12 +438,12 @@ public class scr_Operator : MonoBehaviour
 			}
 			
 			connected = true;
-			int pom = biggestLayer(dots);
+			int biggestLabel = biggestLayer(dots);
 			
 			moveToDotPosition(pinArray[minX, minY]);
 			changeConnectedLayer();
 		
-			changeColorTone(pom+1);
+			changeColorTone(biggestLabel+1);
 		}
 	}
 	

@@ -57,10 +57,10 @@ public class scr_OperatorMultitouch : MonoBehaviour
 		
 			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
-				GameObject touchBegan = (GameObject)touches[touch.fingerId];
-				if (touchBegan != null)
+				GameObject operatorStart = (GameObject)touches[touch.fingerId];
+				if (operatorStart != null)
 				{
-					touchBegan.GetComponent<scr_Operator>().touchEnded();
+					operatorStart.GetComponent<scr_Operator>().touchEnded();
 					touches.Remove(touch.fingerId);
 				}
 			}
