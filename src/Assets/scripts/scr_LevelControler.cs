@@ -124,8 +124,7 @@ public class scr_LevelControler : MonoBehaviour
 		{
 			if (levelNumber < 10) 
 			{
-				string tmp = nextLevelName + "0";
-				stringLevelNumber = tmp + levelNumber;
+				stringLevelNumber = nextLevelName + "0" + levelNumber;
 			}
 			else 
 			{

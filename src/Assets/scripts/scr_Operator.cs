@@ -230,7 +230,7 @@ public class scr_Operator : MonoBehaviour
 		
 		Vector3 moveVector = (newCurPosition - positionAtBeginingOfImpossibleMove) * 0.1f;
 		float coefficient = moveVector.magnitude / maxVectorSize;
-		if (moveVector.magnitude > 0.5f)
+		if (moveVector.magnitude > maxVectorSize)
 		{
 			moveVector = moveVector.normalized * maxVectorSize;
 		}else{
